@@ -1,0 +1,17 @@
+using Xamarin.Forms;
+
+namespace MemoryCard
+{
+    public partial class CardsPage : ContentPage
+	{
+        /// <summary>
+        /// Page has no code-behind logic; every toolbar command and list binding resolves against
+        /// the BindingContext set elsewhere.
+        /// </summary>
+        public CardsPage()
+        {
+            // Must run first so the named elements searchBar and CardsListView exist.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using FFImageLoading.Forms;
+using MemoryCard.Effects;
+using MemoryCard.Models;
+
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+namespace MemoryCard.ViewModels
+{
+    public class InstructionViewModel : CollectionViews.ViewModelBase
+    {
+        public Xamarin.Forms.Command ClickCommand
+        {
+            get
+            {
+                // A new Command is built on each get, and the returned launch task is not awaited.
+                return new Xamarin.Forms.Command(s => Launcher.OpenAsync("https://ru.freepik.com/free-photos-vectors/people")); 
+            }
+        }
+    }
+}
