@@ -1,9 +1,5 @@
-using MemoryCard.Data;
-using MemoryCard.Interface;
 using MemoryCard.Models;
-using MemoryCard.Resources.Fonts;
 using MemoryCard.Resources.Localization;
-using Plugin.LocalNotification;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

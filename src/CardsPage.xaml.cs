@@ -12,6 +12,7 @@ namespace MemoryCard
         {
             // Must run first so the named elements searchBar and CardsListView exist.
             InitializeComponent();
+            CardsListView.ItemTemplate = CreateCardTemplate();
         }
     }
 }

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace MemoryCard
 {
-    [XamlFilePathAttribute("FontSizeSettingPage.xaml")]
     public partial class FontSizeSettingPage : ContentPage
     {
         FontSizeSettingViewModel _viewmodel;

@@ -1,7 +1,6 @@
 using Acr.UserDialogs;
 using MemoryCard.Db.Models;
 using MemoryCard.Resources.Localization;
-using MemoryCard.Views.ExportAndImportCollection;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -136,71 +136,70 @@ namespace MemoryCard.ViewModels
 
         void GetMotivation(double res)
         {
-            // Bands use strict bounds, so a value exactly on a boundary such as 0.1 or 0.5 matches
-            // no branch and leaves Motivation unchanged.
+            // Each band starts where the one before ends, so every value in [0, 1) gets a text.
             if( res < 0.10 )
             {
                 Motivation = AppStrings.InfoCollectionMotivation1;
             }
-            else if( res > 0.1 && res < 0.19)
+            else if( res >= 0.1 && res < 0.19)
             {
                 Motivation = AppStrings.InfoCollectionMotivation2;
             }
-            else if (res > 0.19 && res < 0.21)
+            else if (res >= 0.19 && res < 0.21)
             {
                 // Between 0.2 and 0.21 this band wins, because it is tested before the next one,
                 // which also covers that range.
                 Motivation = AppStrings.InfoCollectionMotivation3;
             }
-            else if (res > 0.2 && res < 0.29)
+            else if (res >= 0.2 && res < 0.29)
             {
                 Motivation = AppStrings.InfoCollectionMotivation4;
             }
-            else if (res > 0.29 && res < 0.31)
+            else if (res >= 0.29 && res < 0.31)
             {
                 Motivation = AppStrings.InfoCollectionMotivation5;
             }
-            else if (res > 0.31 && res < 0.5)
+            else if (res >= 0.31 && res < 0.5)
             {
                 Motivation = AppStrings.InfoCollectionMotivation6;
             }
-            else if (res > 0.5 && res < 0.51)
+            else if (res >= 0.5 && res < 0.51)
             {
                 Motivation = AppStrings.InfoCollectionMotivation7;
             }
-            else if (res > 0.51 && res < 0.6)
+            else if (res >= 0.51 && res < 0.6)
             {
                 Motivation = AppStrings.InfoCollectionMotivation8;
             }
-            else if (res > 0.6 && res < 0.7)
+            else if (res >= 0.6 && res < 0.7)
             {
                 Motivation = AppStrings.InfoCollectionMotivation9;
             }
-            else if (res > 0.7 && res < 0.79)
+            else if (res >= 0.7 && res < 0.79)
             {
                 Motivation = AppStrings.InfoCollectionMotivation10;
             }
-            else if (res > 0.79 && res < 0.81)
+            else if (res >= 0.79 && res < 0.81)
             {
                 Motivation = AppStrings.InfoCollectionMotivation11;
             }
-            else if (res > 0.81 && res < 0.89)
+            else if (res >= 0.81 && res < 0.89)
             {
                 Motivation = AppStrings.InfoCollectionMotivation12;
             }
-            else if (res > 0.89 && res < 0.91)
+            else if (res >= 0.89 && res < 0.91)
             {
                 Motivation = AppStrings.InfoCollectionMotivation13;
             }
-            else if (res > 0.91 && res < 0.95)
+            else if (res >= 0.91 && res < 0.95)
             {
                 Motivation = AppStrings.InfoCollectionMotivation14;
             }
-            else if (res > 0.95 && res < 0.99)
+            else if (res >= 0.95 && res < 0.99)
             {
                 Motivation = AppStrings.InfoCollectionMotivation15;
             }
-            else if (res > 0.99 && res < 1)
+            else if (res >= 0.99 && res < 1)
             {
                 Motivation = AppStrings.InfoCollectionMotivation16;
             }

@@ -1,6 +1,6 @@
 using FFImageLoading.Forms;
-using MemoryCard.Effects;
 using MemoryCard.Models;
+using MemoryCard.Settings;
 
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -9,6 +9,11 @@ namespace MemoryCard.ViewModels
 {
     public class InstructionViewModel : CollectionViews.ViewModelBase
     {
+        // The example card shows its picture.
+        public bool IsPictureFront => true;
+
+        public double FontSize => FontSizeSettings.FontSize;
+
         public Xamarin.Forms.Command ClickCommand
         {
             get

@@ -1,0 +1,17 @@
+// Stands in for Microcharts.Forms' ChartView: the view that shows a chart.
+using Xamarin.Forms;
+
+namespace Microcharts.Forms
+{
+    public class ChartView : View
+    {
+        public static readonly BindableProperty ChartProperty = BindableProperty.Create(
+            nameof(Chart), typeof(Chart), typeof(ChartView));
+
+        public Chart Chart
+        {
+            get { return (Chart)GetValue(ChartProperty); }
+            set { SetValue(ChartProperty, value); }
+        }
+    }
+}
