@@ -81,8 +81,12 @@ namespace MemoryCard.Tests
             var collect = AddCollection("Words", "dog;Hund", "cat;Katze", "cow;Kuh");
             var cards = OpenCollection(collect);
 
+            var cell = (ViewCell)Screen.FindByName<ListView>("CardsListView").TemplatedItems[0];
+            var flipView = (Controls.XFFlipView.XFFlipView)((Grid)((SwipeView)cell.View).Content).Children[0];
+            Assert.Same(flipView.FrontView, flipView.Content);
             Execute(cards.FlipCommand, cards.Cards[0]);
             Assert.True(cards.Cards[0].IsFlipped);
+            Assert.Same(flipView.BackView, flipView.Content);
 
             Execute(cards.PerformSearch, "KAT");
             Assert.Equal("cat", cards.Cards.Single().Card.NameFront);
