@@ -18,7 +18,6 @@ namespace MemoryCard
         private readonly IUserDialogs _userDialogs;
         private List<Collect> _collects = new List<Collect>();
         private string _searchText;
-        private bool _isNewPage;
 
         public CollectViewModel(Page page, IUserDialogs userDialogs)
         {
@@ -29,11 +28,7 @@ namespace MemoryCard
         public ObservableCollection<CollectItemViewModel> Collections { get; } = new ObservableCollection<CollectItemViewModel>();
 
         // True while there is no collection, so the page shows its background hint.
-        public bool isNewPage
-        {
-            get => _isNewPage;
-            set => SetProperty(ref _isNewPage, value);
-        }
+        public bool isNewPage => _collects.Count == 0;
 
         public double FontSize => FontSizeSettings.FontSize;
 
@@ -87,7 +82,7 @@ namespace MemoryCard
             {
                 Collections.Add(new CollectItemViewModel(collect));
             }
-            isNewPage = _collects.Count == 0;
+            OnPropertyChanged(nameof(isNewPage));
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace MemoryCard.ViewModels
     /// </summary>
     public abstract class CardFormViewModel : CollectionViews.ViewModelBase
     {
-        protected readonly IUserDialogs _userDialogs;
+        private readonly IUserDialogs _userDialogs;
         private string _nameFront;
         private string _nameBack;
         private string _pathPictureFront;

@@ -23,7 +23,6 @@ namespace MemoryCard.ViewModels
         private readonly IUserDialogs _userDialogs;
         private string _searchText;
         private bool _isShuffled;
-        private bool _isNewPage;
 
         public CardsViewModel(Page page, Collect collect, IUserDialogs userDialogs)
         {
@@ -31,16 +30,13 @@ namespace MemoryCard.ViewModels
             _collect = collect;
             _userDialogs = userDialogs;
             _page.Title = collect.Name;
-            Cards.CollectionChanged += (s, e) => IsNewPage = Cards.Count == 0;
+            Cards.CollectionChanged += (s, e) => OnPropertyChanged(nameof(IsNewPage));
         }
 
         public ObservableCollection<CardViewModel> Cards { get; } = new ObservableCollection<CardViewModel>();
 
-        public bool IsNewPage
-        {
-            get => _isNewPage;
-            set => SetProperty(ref _isNewPage, value);
-        }
+        // True while the list shows no card, so the page shows its background hint.
+        public bool IsNewPage => Cards.Count == 0;
 
         public string SortText => _isShuffled ? AppStrings.SortShuffle : AppStrings.SortAlphabet;
 
