@@ -14,5 +14,11 @@ namespace MemoryCard
             InitializeComponent();
             CardsListView.ItemTemplate = CreateCardTemplate();
         }
+
+        protected override async void OnAppearing()
+        {
+            // Each appearance shows the cards as they are stored by then.
+            await ((ViewModels.CardsViewModel)BindingContext).LoadCards();
+        }
     }
 }

@@ -70,7 +70,6 @@ namespace MemoryCard
         {
             var page = new CardsPage();
             var viewModel = new CardsViewModel(page, ((CollectItemViewModel)item).Collect, _userDialogs);
-            await viewModel.LoadCards();
             page.BindingContext = viewModel;
             await _page.Navigation.PushAsync(page);
         });

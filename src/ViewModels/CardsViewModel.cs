@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
@@ -45,7 +46,7 @@ namespace MemoryCard.ViewModels
         /// </summary>
         public async Task LoadCards()
         {
-            var cards = await App.DataBase.Cards.Where(c => c.CollectId == _collect.Id).ToListAsync();
+            var cards = await CollectCards();
             var found = cards.Where(c => CollectViewModel.Contains(c.NameFront, _searchText) || CollectViewModel.Contains(c.NameBack, _searchText));
             found = _isShuffled
                 ? found.OrderBy(c => _random.Next())
@@ -55,6 +56,14 @@ namespace MemoryCard.ViewModels
             {
                 Cards.Add(new CardViewModel(card));
             }
+        }
+
+        /// <summary>
+        /// All of the collection's cards as they are stored.
+        /// </summary>
+        private Task<List<Card>> CollectCards()
+        {
+            return App.DataBase.Cards.Where(c => c.CollectId == _collect.Id).ToListAsync();
         }
 
         public Command PerformSearch => new Command(async text =>
@@ -119,7 +128,11 @@ namespace MemoryCard.ViewModels
             await _page.Navigation.PopAsync();
         });
 
-        public Command ProgressCommand => new Command(async () => await _page.Navigation.PushAsync(new InfoCollection(Cards)));
+        public Command ProgressCommand => new Command(async () =>
+        {
+            var cards = await CollectCards();
+            await _page.Navigation.PushAsync(new InfoCollection(new ObservableCollection<CardViewModel>(cards.Select(c => new CardViewModel(c)))));
+        });
 
         public Command GoToCreateCards => new Command(async () => await PopupNavigation.Instance.PushAsync(new CreateCards(Cards, _collect.Id)));
 
@@ -128,13 +141,13 @@ namespace MemoryCard.ViewModels
         public Command ImportFileCommand => new Command(async () => await _page.Navigation.PushAsync(new ImportFilePage(_collect, Cards)));
 
         /// <summary>
-        /// Writes the cards in the import format into a file named after the collection and
-        /// shares it.
+        /// Writes the cards in the import format into a file named after the collection, with the
+        /// characters a file name can't hold replaced, and shares it.
         /// </summary>
         public Command ShareCommand => new Command(async () =>
         {
-            var cards = await App.DataBase.Cards.Where(c => c.CollectId == _collect.Id).ToListAsync();
-            string path = Path.Combine(FileSystem.CacheDirectory, _collect.Name + ".csv");
+            var cards = await CollectCards();
+            string path = Path.Combine(FileSystem.CacheDirectory, string.Join("_", _collect.Name.Split(Path.GetInvalidFileNameChars())) + ".csv");
             File.WriteAllText(path, Tools.CardFile.Write(cards));
             await Share.RequestAsync(new ShareFileRequest(_collect.Name, new ShareFile(path)));
         });

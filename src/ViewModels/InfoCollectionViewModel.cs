@@ -123,14 +123,14 @@ namespace MemoryCard.ViewModels
             }
             _data = value;
             // A fully learned collection shows 0.999 rather than 1, which falls in the last
-            // motivation band.
-            if(progress == ProgressMax)
+            // motivation band; a collection with no cards shows 0.
+            if(progress == ProgressMax && CountCards > 0)
             {
                 ProgressCurrent = 0.999;
             } else
             {
                 // For example, a progress of 45 out of a maximum of 180 gives 0.25.
-                ProgressCurrent = (double)progress / ProgressMax;
+                ProgressCurrent = (double)progress / Math.Max(ProgressMax, 1);
             }
         }
 

@@ -36,6 +36,8 @@ namespace Phone
 
         public static MemoryCard.App Start()
         {
+            // A phone always has the app's data folder, where the app keeps its database.
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
             if (!_platformReady)
             {
                 _platformReady = true;

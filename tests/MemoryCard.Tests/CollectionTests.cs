@@ -154,6 +154,7 @@ namespace MemoryCard.Tests
             card.NumberPack = 4;
             App.DataBase.Connection.UpdateAsync(card).Wait();
             var cards = OpenCollection(collect);
+            Execute(cards.PerformSearch, "cat");
 
             Execute(cards.ProgressCommand);
 
@@ -173,6 +174,8 @@ namespace MemoryCard.Tests
         [Fact]
         public void EveryProgressGetsAMotivation()
         {
+            var empty = new InfoCollectionViewModel(new System.Collections.ObjectModel.ObservableCollection<CardViewModel>());
+            Assert.Equal((0.0, AppStrings.InfoCollectionMotivation1), (empty.ProgressCurrent, empty.Motivation));
             for (int total = 0; total <= 180; total++)
             {
                 var cards = new System.Collections.ObjectModel.ObservableCollection<CardViewModel>();

@@ -86,12 +86,11 @@ namespace MemoryCard.Tests
         [Fact]
         public void SharedFileImportedIntoAnOpenCollectionGivesTheSameCards()
         {
-            var words = AddCollection("Words", "cat;Katze", "dog;Hund");
+            var words = AddCollection("Verbs 1/2", "cat;Katze", "dog;Hund");
             var other = AddCollection("Other");
             var cards = OpenCollection(words);
             Execute(cards.ShareCommand);
-            string shared = Output.ToString().Split('\n').Single(l => l.Contains("Words.csv"));
-            string path = shared.Substring(shared.IndexOf('/')).Trim();
+            string path = Output.ToString().Split('\n').Single(l => l.Contains("Verbs 1_2.csv")).Split(": ").Last().Trim();
 
             PhoneHost.Run(() => Screen.Navigation.PopAsync());
             var otherCards = OpenCollection(other);

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using MemoryCard.Db.Models;
+using MemoryCard.Resources.Localization;
 using MemoryCard.ViewModels;
 using Phone;
 using Xamarin.Forms;
@@ -105,24 +106,22 @@ namespace MemoryCard.Tests
         }
 
         [Fact]
-        public void StudiedPacksShowOnTheProgressPage()
+        public void StudiedCardsShowOnTheOpenCardsPage()
         {
-            var collect = AddCollection("Words", "cat;Katze");
-            var study = OpenStudyTab();
-            var stored = CardsOf(collect)[0];
-            for (int i = 0; i < 3; i++)
-            {
-                stored.DateRepeat = DateTime.Now;
-                App.DataBase.Connection.UpdateAsync(stored).Wait();
-                PhoneHost.Run(() => study.OnAppearing());
-                Execute(study.KnowCommand);
-                stored = CardsOf(collect)[0];
-            }
-
+            var collect = AddCollection("Words", "cat;Katze", "dog;Hund");
             var cards = OpenCollection(collect);
-            Execute(cards.ProgressCommand);
+            var main = (TabbedPage)Application.Current.MainPage;
+            PhoneHost.Run(() => main.CurrentPage = main.Children[1]);
+            var study = ScreenModel<StudyViewModel>();
+            Execute(study.KnowCommand);
+            Execute(study.KnowCommand);
+            Execute(ScreenModel<AllRepeatedVeiewModel>().ButtonBack);
 
-            Assert.Equal("2", ScreenModel<InfoCollectionViewModel>().Progresses.Single().NumberPack);
+            Assert.IsType<CardsPage>(Screen);
+            Execute(cards.InfoCardCommand, cards.Cards[0]);
+            Assert.Contains(string.Format(AppStrings.CardInfo, 1, 1, CardsOf(collect)[0].DateRepeat), Output.ToString());
+            Execute(cards.ProgressCommand);
+            Assert.Equal(2.0 / 36, ScreenModel<InfoCollectionViewModel>().ProgressCurrent, 6);
         }
     }
 }
