@@ -46,7 +46,7 @@ namespace MemoryCard.ViewModels
 
             // Each card scores at most SIZE stages times HOW_MANY_MAX steps, so 10 cards give a
             // maximum of 180.
-            ProgressMax = (double)CountCards * SIZE * HOW_MANY_MAX;
+            ProgressMax = CountCards * SIZE * HOW_MANY_MAX;
 
             // Fills _data and ProgressCurrent, which the motivation text and chart entries below
             // both read.
@@ -62,7 +62,7 @@ namespace MemoryCard.ViewModels
             Progresses = new Models.Progress(_data).Generate();
             foreach (var progress in Progresses)
             {
-                entries.Add(new ChartEntry((float)progress.Data)
+                entries.Add(new ChartEntry(progress.Data)
                 {
                     Color = new SKColor(progress.Color.R, progress.Color.G, progress.Color.B)
                 });
@@ -130,7 +130,7 @@ namespace MemoryCard.ViewModels
             } else
             {
                 // For example, a progress of 45 out of a maximum of 180 gives 0.25.
-                ProgressCurrent = (double)progress / Math.Max(ProgressMax, 1);
+                ProgressCurrent = progress / Math.Max(ProgressMax, 1);
             }
         }
 
@@ -208,7 +208,7 @@ namespace MemoryCard.ViewModels
         {
             // Each earlier pack counts 3 steps, so pack 3 with HowMany 2 scores (3 - 1) * 3 + 2 =
             // 8.
-            return (card.NumberPack - 1) * 3  + card.HowMany;
+            return (card.NumberPack - 1) * HOW_MANY_MAX  + card.HowMany;
         }
     }
 }
