@@ -5,7 +5,7 @@ namespace MemoryCard
     public partial class CardsPage : ContentPage
 	{
         /// <summary>
-        /// Page has no code-behind logic; every toolbar command and list binding resolves against
+        /// Every toolbar command and list binding resolves against
         /// the BindingContext set elsewhere.
         /// </summary>
         public CardsPage()
