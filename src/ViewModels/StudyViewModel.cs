@@ -14,7 +14,7 @@ namespace MemoryCard.ViewModels
     public class StudyViewModel : CollectionViews.ViewModelBase
     {
         public const int LastPack = 7;
-        public const int KnownToMove = 3;
+        public const int KnownToMove = InfoCollectionViewModel.HOW_MANY_MAX;
 
         // When a card of each pack is due again, from the day it is answered.
         private static readonly Func<DateTime, DateTime>[] _intervals =
